@@ -1,0 +1,85 @@
+using System;
+using Android.App;
+using Android.OS;
+using Android.Widget;
+using Android.Content;
+using Android.Content.PM;
+using BLLClass;
+using finaltest1.andservice;
+using Android.Views;
+
+namespace finaltest1
+{
+    /// <summary>
+    /// Sends the signed-in user's business card to a number or address typed in TextViewemail,
+    /// using SMS or e-mail.
+    /// </summary>
+    [Activity(Label = "Business Card")]
+    public class BunessCardAct : Activity
+    {
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate (savedInstanceState);
+            SetContentView(Resource.Layout.BusinessCard);
+            // This value is read but not used; both handlers read "MyData" again when clicked.
+            string txt = Intent.GetStringExtra("MyData") ?? "Data not available";
+           
+            Button btn = (Button)FindViewById(Resource.Id.btnsmsSend);
+            Button btn1 = (Button)FindViewById(Resource.Id.btnemailSend);
+
+            btn.Click += smssend;
+            btn1.Click += emailsendClk;
+        }
+
+        private void emailsendClk(object sender, EventArgs e)
+        {
+
+            var txtnumber = FindViewById<EditText>(Resource.Id.TextViewemail);
+            string subject;
+            string numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+
+            string message = "Name :";
+            subject = "Business Card Create";
+            finaltest1.andservice.WebService webService = new finaltest1.andservice.WebService();
+            // An empty box sends nothing and shows no message; the box is cleared either way.
+            if (txtnumber.Text != "")
+            {
+                webService.EmailSendAsync(txtnumber.Text, message, subject, numbers);
+                // A new service object and handler are made for each send, so each click produces
+                // exactly one reply toast.
+                webService.EmailSendCompleted += new finaltest1.andservice.EmailSendCompletedEventHandler(emailsendonclick);
+            }
+            txtnumber.Text = "";
+        }
+
+
+        void emailsendonclick(object sender,finaltest1.andservice.EmailSendCompletedEventArgs e)
+        {
+            Toast.MakeText(this, e.Result.Massage, ToastLength.Short).Show();
+        }
+        /// <summary>
+        /// Same input box as the e-mail handler; the typed text goes to the service as the
+        /// destination for the card.
+        /// </summary>
+        private void smssend(object sender, EventArgs e)
+        {
+            var txtnumber = FindViewById<EditText>(Resource.Id.TextViewemail);
+            string message = "Name :";
+            string  numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+            finaltest1.andservice.WebService webService = new finaltest1.andservice.WebService();
+            if (txtnumber.Text != "")
+            {
+
+               webService.BusinessCardAsync(txtnumber.Text, message, numbers);
+               webService.BusinessCardCompleted += new finaltest1.andservice.BusinessCardCompletedEventHandler(btnsmsSend);
+            
+            }
+            txtnumber.Text = "";
+        }
+
+        private void btnsmsSend(object sender, finaltest1.andservice.BusinessCardCompletedEventArgs e)
+        {            Toast.MakeText(this, e.Result.Massage, ToastLength.Short).Show();
+        }
+    }
+}
