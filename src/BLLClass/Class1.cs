@@ -12,6 +12,10 @@ namespace BLLClass
     public class Class1
     {
         DataTable dt = new DataTable();
-       
+
+        public int Getconectivity()
+        {
+            return NetworkInterface.GetIsNetworkAvailable() ? 1 : 0;
+        }
     }
 }
