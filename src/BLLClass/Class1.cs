@@ -13,9 +13,14 @@ namespace BLLClass
     {
         DataTable dt = new DataTable();
 
+        // Mono's NetworkInterface.GetIsNetworkAvailable always answers true, so each interface is
+        // asked as .NET asks them: one that is up and not the loopback is a network.
         public int Getconectivity()
         {
-            return NetworkInterface.GetIsNetworkAvailable() ? 1 : 0;
+            foreach (var network in NetworkInterface.GetAllNetworkInterfaces())
+                if (network.OperationalStatus == OperationalStatus.Up && network.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    return 1;
+            return 0;
         }
     }
 }
