@@ -9,22 +9,27 @@ using Xunit;
 using ZXing;
 
 // Starts the web service replacement from the solution's build, with its data file plus today's
-// punches for rahim, and keeps what it prints.
+// punches for rahim, and keeps what it prints. A test may stop it, and starts it again after.
 public class Service : IDisposable
 {
-    readonly Process server;
+    Process server;
+    readonly string dll, file = Path.GetTempFileName();
     public readonly StringBuilder Printed = new StringBuilder();
 
     public Service()
     {
         var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent;
-        var dll = Path.Combine(bin.FullName, "../../../stubs/andservice/bin", bin.Name, "net10.0/andservice.dll");
+        dll = Path.Combine(bin.FullName, "../../../stubs/andservice/bin", bin.Name, "net10.0/andservice.dll");
         var data = XDocument.Load(Path.Combine(Path.GetDirectoryName(dll), "data.xml"));
         foreach (var time in new[] { "17:05", "08:47", "13:10" })
             data.Root.Add(new XElement("Punch", new XElement("email", "rahim@norrevia.net"),
                 new XElement("date", DateTime.Today.ToString("yyyy-MM-dd")), new XElement("time", time)));
-        var file = Path.GetTempFileName();
         data.Save(file);
+        Start();
+    }
+
+    public void Start()
+    {
         server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --data=\"{file}\"") { UseShellExecute = false, RedirectStandardOutput = true });
         var started = new ManualResetEventSlim();
         server.OutputDataReceived += (sender, e) =>
@@ -36,7 +41,29 @@ public class Service : IDisposable
         if (!started.Wait(60000)) throw new TimeoutException("the web service did not start");
     }
 
-    public void Dispose() => server.Kill();
+    public void Stop()
+    {
+        server.Kill();
+        server.WaitForExit();
+    }
+
+    public void Dispose() => Stop();
+}
+
+// The app's commands; the line "stop" stops the web service instead.
+class Commands : StringReader
+{
+    readonly Service service;
+    public Commands(string commands, Service service) : base(commands) { this.service = service; }
+
+    public override string ReadLine()
+    {
+        var line = base.ReadLine();
+        if (line != "stop")
+            return line;
+        service.Stop();
+        return base.ReadLine();
+    }
 }
 
 public class AppTests : IClassFixture<Service>
@@ -47,10 +74,10 @@ public class AppTests : IClassFixture<Service>
     const string Rahim = "type txtEmail rahim@norrevia.net\ntype txtpassword rahim123\nclick NewLoginBtn\n";
 
     // Runs the app on the host with these commands and returns all that the host printed.
-    static string Run(string commands)
+    string Run(string commands)
     {
         var output = new StringWriter();
-        AndroidHost.Run(typeof(finaltest1.MainActivity).Assembly, new StringReader(commands), output);
+        AndroidHost.Run(typeof(finaltest1.MainActivity).Assembly, new Commands(commands, service), output);
         return output.ToString();
     }
 
@@ -125,7 +152,10 @@ public class AppTests : IClassFixture<Service>
 
     [Fact]
     public void CanteenMealWithoutQuantityIsNotSent()
-        => Assert.Contains("toast: Please Input Meal Quantity !", Run(Rahim + "click btnmeal\ntype txrmark x\nclick btnsubmitMealQty"));
+    {
+        Assert.Contains("toast: Please Input Meal Quantity !", Run(Rahim + "click btnmeal\ntype txrmark x\nclick btnsubmitMealQty"));
+        Assert.Contains("toast: Please Input Meal Quantity !", Run(Rahim + "click btnmeal\ntype txtmealtk 2x\nclick btnsubmitMealQty"));
+    }
 
     [Fact]
     public void BusinessCardBySmsSendsTheProfile()
@@ -159,5 +189,19 @@ public class AppTests : IClassFixture<Service>
     {
         Assert.Contains("toast: Asset Not Found : AST-9999", Run(Rahim + "click btnsmsSend\nclick buttonDoScan\n" + Barcode("AST-9999")));
         Assert.Contains("toast: Could not scan.", Run(Rahim + "click btnsmsSend\nclick buttonDoScan\n\n"));
+    }
+
+    [Fact]
+    public void EachScreenToastsACallThatFails()
+    {
+        string output;
+        try
+        {
+            output = Run(Rahim + "stop\nclick btnmeal\ntype txtmealtk 2\nclick btnsubmitMealQty\nback\nclick btnBusinessCard\ntype TextViewemail 01711000000\nclick btnsmsSend\n"
+                + "type TextViewemail karim@example.com\nclick btnemailSend\nback\nclick btnsmsSend\nclick buttonDoScan\n" + Barcode("AST-1001") + "\nback\nback\nback\nclick NewLoginBtn");
+        }
+        finally { service.Start(); }
+        Assert.Equal(5, output.Split(new[] { "toast: Error: ConnectFailure" }, StringSplitOptions.None).Length - 1);
+        Assert.StartsWith("== MainActivity", LastScreen(output));
     }
 }

@@ -117,6 +117,11 @@ namespace finaltest1
         /// </summary>
         void profilecompleted(object sender, finaltest1.andservice.ProfileCompletedEventArgs  e)
         {
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Short).Show();
+                return;
+            }
             Uname =e.Result.employeename.ToString();
             Unit= e.Result.unit.ToString();
             Deg = e.Result.deg.ToString();

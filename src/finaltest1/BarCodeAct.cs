@@ -28,12 +28,10 @@ namespace finaltest1
 
             buttonDoScan.Click += async (sender, ev) =>
             {
+                scanner = new MobileBarcodeScanner();
                 scanner.UseCustomOverlay = false;
                 scanner.TopText = "Scanning for barcode";
 
-                // A new scanner replaces the one set up above, so the TopText and overlay settings
-                // on the old instance do not apply to this scan.
-                scanner = new MobileBarcodeScanner();
                 MobileBarcodeScanner.Initialize(Application);
                 ZXing.Result result = await scanner.Scan();
                 DisplayResult(result);

@@ -61,6 +61,11 @@ namespace finaltest1
             var txtCATEGORYNAME = FindViewById<TextView>(Resource.Id.textViewCATEGORYNAME_BarDetails);
 
 
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Long).Show();
+                return;
+            }
             // CheckAsset "1" means the asset was found; any other value shows the server message
             // in msg instead.
             if (e.Result.CheckAsset == "1")

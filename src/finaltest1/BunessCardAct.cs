@@ -56,6 +56,11 @@ namespace finaltest1
 
         void emailsendonclick(object sender,finaltest1.andservice.EmailSendCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Short).Show();
+                return;
+            }
             Toast.MakeText(this, e.Result.Massage, ToastLength.Short).Show();
         }
         /// <summary>
@@ -79,7 +84,13 @@ namespace finaltest1
         }
 
         private void btnsmsSend(object sender, finaltest1.andservice.BusinessCardCompletedEventArgs e)
-        {            Toast.MakeText(this, e.Result.Massage, ToastLength.Short).Show();
+        {
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Short).Show();
+                return;
+            }
+            Toast.MakeText(this, e.Result.Massage, ToastLength.Short).Show();
         }
     }
 }

@@ -76,6 +76,11 @@ namespace finaltest1
             this.StartActivity(intent);
 
 
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Short).Show();
+                return;
+            }
             Toast.MakeText(this, e.Result.cardno, ToastLength.Short).Show();
 
             Uname = e.Result.employeename.ToString();
@@ -112,6 +117,11 @@ namespace finaltest1
 
         private void logoinChecks(object sender, finaltest1.andservice.AuthenticationCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Short).Show();
+                return;
+            }
             // names and Email are set here but the next screen gets its address from LoginEmail
             // instead.
             names = txtEmails+ "@norrevia.net";

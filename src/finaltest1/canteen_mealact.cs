@@ -60,13 +60,11 @@ namespace finaltest1
             Remarkx = (TextView)FindViewById(Resource.Id.txrmark);
             WebService webService = new WebService();
 
-            if (txtmeal.Text != "")
+            if (int.TryParse(txtmeal.Text, out mealqty))
             {
                 if (cls.Getconectivity()==1)
                 {
-                    // int.Parse throws on non-numeric or out-of-range text such as "2x" or
-                    // "99999999999"; only the empty string is checked before it.
-                    webService.CanteenMealAsync(email, regular, int.Parse(txtmeal.Text), Remarkx.Text);
+                    webService.CanteenMealAsync(email, regular, mealqty, Remarkx.Text);
                 webService.CanteenMealCompleted += new finaltest1.andservice.CanteenMealCompletedEventHandler(OnClickMealqtysubmit);
                 }
                
@@ -89,7 +87,11 @@ namespace finaltest1
         /// </summary>
         private void OnClickMealqtysubmit(object sender, finaltest1.andservice.CanteenMealCompletedEventArgs e)
         {
-
+            if (e.Error != null)
+            {
+                Toast.MakeText(this, e.Error.Message, ToastLength.Long).Show();
+                return;
+            }
             Toast.MakeText(this, e.Result.Massage.ToString(), ToastLength.Long).Show();
             txtmeal.Text = "";
             Remarkx.Text = "";
