@@ -48,13 +48,13 @@ namespace finaltest1
                 webService.EmailSendAsync(txtnumber.Text, message, subject, numbers);
                 // A new service object and handler are made for each send, so each click produces
                 // exactly one reply toast.
-                webService.EmailSendCompleted += new finaltest1.andservice.EmailSendCompletedEventHandler(emailsendonclick);
+                webService.EmailSendCompleted += new finaltest1.andservice.EmailSendCompletedEventHandler(emailsendCompleted);
             }
             txtnumber.Text = "";
         }
 
 
-        void emailsendonclick(object sender,finaltest1.andservice.EmailSendCompletedEventArgs e)
+        void emailsendCompleted(object sender,finaltest1.andservice.EmailSendCompletedEventArgs e)
         {
             if (e.Error != null)
             {
@@ -77,13 +77,13 @@ namespace finaltest1
             {
 
                webService.BusinessCardAsync(txtnumber.Text, message, numbers);
-               webService.BusinessCardCompleted += new finaltest1.andservice.BusinessCardCompletedEventHandler(btnsmsSend);
+               webService.BusinessCardCompleted += new finaltest1.andservice.BusinessCardCompletedEventHandler(smssendCompleted);
             
             }
             txtnumber.Text = "";
         }
 
-        private void btnsmsSend(object sender, finaltest1.andservice.BusinessCardCompletedEventArgs e)
+        private void smssendCompleted(object sender, finaltest1.andservice.BusinessCardCompletedEventArgs e)
         {
             if (e.Error != null)
             {

@@ -106,7 +106,7 @@ namespace finaltest1
             if (txtEmail.Text != "" && txtpassword.Text != "")
             {
                 webService.AuthenticationAsync(txtEmail.Text, txtpassword.Text);
-                webService.AuthenticationCompleted += new finaltest1.andservice.AuthenticationCompletedEventHandler(logoinChecks);
+                webService.AuthenticationCompleted += new finaltest1.andservice.AuthenticationCompletedEventHandler(loginChecks);
 
             }
             else
@@ -115,7 +115,7 @@ namespace finaltest1
             }
         }
 
-        private void logoinChecks(object sender, finaltest1.andservice.AuthenticationCompletedEventArgs e)
+        private void loginChecks(object sender, finaltest1.andservice.AuthenticationCompletedEventArgs e)
         {
             if (e.Error != null)
             {

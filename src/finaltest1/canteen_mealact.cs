@@ -65,7 +65,7 @@ namespace finaltest1
                 if (cls.Getconectivity()==1)
                 {
                     webService.CanteenMealAsync(email, regular, mealqty, Remarkx.Text);
-                webService.CanteenMealCompleted += new finaltest1.andservice.CanteenMealCompletedEventHandler(OnClickMealqtysubmit);
+                webService.CanteenMealCompleted += new finaltest1.andservice.CanteenMealCompletedEventHandler(MealsubmitCompleted);
                 }
                
             else
@@ -85,7 +85,7 @@ namespace finaltest1
         /// Clears the quantity and remark only after the server replies, so the input stays visible
         /// while the request is pending.
         /// </summary>
-        private void OnClickMealqtysubmit(object sender, finaltest1.andservice.CanteenMealCompletedEventArgs e)
+        private void MealsubmitCompleted(object sender, finaltest1.andservice.CanteenMealCompletedEventArgs e)
         {
             if (e.Error != null)
             {
