@@ -34,7 +34,7 @@ namespace finaltest1
         Button btnMovement;
         Button btnmeal;
         string Email;
-        string numbers;
+        string myData;
         string Uname;
         string Cardno;
         string Unit;
@@ -55,7 +55,7 @@ namespace finaltest1
            // Both fields start as the login e-mail; without the extra they hold the text "Data not
            // available", which is then sent to the profile lookup.
            Email = Intent.GetStringExtra("MyData") ?? "Data not available";
-           numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+           myData = Intent.GetStringExtra("MyData") ?? "Data not available";
 
 
             Toast.MakeText(this, "Successfully", ToastLength.Short).Show();
@@ -80,25 +80,25 @@ namespace finaltest1
         private void BarcodeScan(object sender, EventArgs e)
         {
 
-            numbers = Email;
+            myData = Email;
             var intent = new Intent(this, typeof(BarCodeAct));
-            intent.PutExtra("MyData", numbers);
+            intent.PutExtra("MyData", myData);
             this.StartActivity(intent);
         }
         private void BusinessCardCreateOnclick(object sender, EventArgs e)
         {
 
-            numbers = Email;
+            myData = Email;
             var intent = new Intent(this, typeof(BunessCardAct));
-            intent.PutExtra("MyData", numbers);
+            intent.PutExtra("MyData", myData);
             this.StartActivity(intent);
         }
         private void Mealonclick(object sender,EventArgs e)
         {
 
-            numbers = Email ;
+            myData = Email ;
             var intent = new Intent(this, typeof(canteen_mealact));
-            intent.PutExtra("MyData", numbers);
+            intent.PutExtra("MyData", myData);
             this.StartActivity(intent);
         }
         private void Profile(string email)
@@ -152,9 +152,9 @@ namespace finaltest1
         /// </summary>
         private void MovementOnClk_click(object sender, EventArgs e)
         {
-            numbers = "3";
+            myData = "3";
             var intent = new Intent(this, typeof(AttandanceAct));
-            intent.PutExtra("MyData", numbers);
+            intent.PutExtra("MyData", myData);
             this.StartActivity(intent);
 
         }
@@ -162,9 +162,9 @@ namespace finaltest1
         private  void LeaveOnClk_click(object sender, EventArgs e)
         {
             
-            numbers = "2";
+            myData = "2";
             var intent = new Intent(this, typeof(AttandanceAct));
-            intent.PutExtra("MyData", numbers);
+            intent.PutExtra("MyData", myData);
             this.StartActivity(intent);
         }
 
@@ -177,10 +177,10 @@ namespace finaltest1
            
             if (cls.Getconectivity() == 1)
             {
-                numbers = Email;
+                myData = Email;
                 var intent = new Intent(this,
                                                    typeof(attandence));
-                intent.PutExtra("MyData", numbers);
+                intent.PutExtra("MyData", myData);
                 this.StartActivity(intent);
             }
             else

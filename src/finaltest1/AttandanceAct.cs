@@ -15,24 +15,24 @@ namespace finaltest1
     [Activity(Label = "ZalvoTro", Icon = "@drawable/icon")]
     public class AttandanceAct : Activity
     {
-        string numbers;
+        string code;
         Button btnback;
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
-            if (numbers == "1")
+            code = Intent.GetStringExtra("MyData") ?? "Data not available";
+            if (code == "1")
             {
                 SetContentView(Resource.Layout.attamdence);
                 // In the "1" case a service object is created but no call is made on it.
                 finaltest1.andservice.WebService webService = new finaltest1.andservice.WebService();
             }
-            else if (numbers == "2")
+            else if (code == "2")
             {
                 SetContentView(Resource.Layout.leave);
 
             }
-            else if (numbers == "3")
+            else if (code == "3")
             {
                 SetContentView(Resource.Layout.movement);
             }

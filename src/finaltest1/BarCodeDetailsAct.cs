@@ -13,7 +13,7 @@ namespace finaltest1
     [Activity(Label = "BarCodeDetailsAct")]
     public class BarCodeDetailsAct : Activity
     {
-        string numbers;
+        string barcode;
 
     protected override void OnCreate(Bundle savedInstanceState)
     {
@@ -36,12 +36,12 @@ namespace finaltest1
             TextView txtDESCRIPTION = FindViewById<TextView>(Resource.Id.textViewDESCRIPTION_BarDetails);
 
 
-            numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+            barcode = Intent.GetStringExtra("MyData") ?? "Data not available";
 
             WebService webService = new WebService();
             // The barcode lookup starts before the completion handler is attached, so a very fast
             // reply could be missed.
-            webService.BrCodeScanAsync(numbers);
+            webService.BrCodeScanAsync(barcode);
             webService.BrCodeScanCompleted += new finaltest1.andservice.BrCodeScanCompletedEventHandler(barcodeComp);
 
         }

@@ -25,32 +25,32 @@ namespace finaltest1
             // This value is read but not used; both handlers read "MyData" again when clicked.
             string txt = Intent.GetStringExtra("MyData") ?? "Data not available";
            
-            Button btn = (Button)FindViewById(Resource.Id.btnsmsSend);
-            Button btn1 = (Button)FindViewById(Resource.Id.btnemailSend);
+            Button btnSms = (Button)FindViewById(Resource.Id.btnsmsSend);
+            Button btnEmail = (Button)FindViewById(Resource.Id.btnemailSend);
 
-            btn.Click += smssend;
-            btn1.Click += emailsendClk;
+            btnSms.Click += smssend;
+            btnEmail.Click += emailsendClk;
         }
 
         private void emailsendClk(object sender, EventArgs e)
         {
 
-            var txtnumber = FindViewById<EditText>(Resource.Id.TextViewemail);
+            var txtTo = FindViewById<EditText>(Resource.Id.TextViewemail);
             string subject;
-            string numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+            string email = Intent.GetStringExtra("MyData") ?? "Data not available";
 
             string message = "Name :";
             subject = "Business Card Create";
             finaltest1.andservice.WebService webService = new finaltest1.andservice.WebService();
             // An empty box sends nothing and shows no message; the box is cleared either way.
-            if (txtnumber.Text != "")
+            if (txtTo.Text != "")
             {
-                webService.EmailSendAsync(txtnumber.Text, message, subject, numbers);
+                webService.EmailSendAsync(txtTo.Text, message, subject, email);
                 // A new service object and handler are made for each send, so each click produces
                 // exactly one reply toast.
                 webService.EmailSendCompleted += new finaltest1.andservice.EmailSendCompletedEventHandler(emailsendCompleted);
             }
-            txtnumber.Text = "";
+            txtTo.Text = "";
         }
 
 
@@ -69,18 +69,18 @@ namespace finaltest1
         /// </summary>
         private void smssend(object sender, EventArgs e)
         {
-            var txtnumber = FindViewById<EditText>(Resource.Id.TextViewemail);
+            var txtTo = FindViewById<EditText>(Resource.Id.TextViewemail);
             string message = "Name :";
-            string  numbers = Intent.GetStringExtra("MyData") ?? "Data not available";
+            string  email = Intent.GetStringExtra("MyData") ?? "Data not available";
             finaltest1.andservice.WebService webService = new finaltest1.andservice.WebService();
-            if (txtnumber.Text != "")
+            if (txtTo.Text != "")
             {
 
-               webService.BusinessCardAsync(txtnumber.Text, message, numbers);
+               webService.BusinessCardAsync(txtTo.Text, message, email);
                webService.BusinessCardCompleted += new finaltest1.andservice.BusinessCardCompletedEventHandler(smssendCompleted);
             
             }
-            txtnumber.Text = "";
+            txtTo.Text = "";
         }
 
         private void smssendCompleted(object sender, finaltest1.andservice.BusinessCardCompletedEventArgs e)
