@@ -129,21 +129,21 @@ namespace finaltest1
             Email = e.Result.email.ToString();
             dept = e.Result.department.ToString();
 
-            var txt1 = FindViewById<TextView>(Resource.Id.textView3);
-            var txt2 = FindViewById<TextView>(Resource.Id.txtadidrass);
+            var txtName = FindViewById<TextView>(Resource.Id.textView3);
+            var txtCardno = FindViewById<TextView>(Resource.Id.txtadidrass);
             var txt3 = FindViewById<TextView>(Resource.Id.TextView05);
-            var txt4 = FindViewById<TextView>(Resource.Id.txtadidahmedTexView4x);
+            var txtDeg = FindViewById<TextView>(Resource.Id.txtadidahmedTexView4x);
             var txt5 = FindViewById<TextView>(Resource.Id.txttxtMejorTexView8x);
-            var txt6 = FindViewById<TextView>(Resource.Id.TextViewx);
+            var txtDept = FindViewById<TextView>(Resource.Id.TextViewx);
             var txt7 = FindViewById<TextView>(Resource.Id.txtdepartmentTextViewx);
-            var txt8 = FindViewById<TextView>(Resource.Id.txtsizeTextView1x);
+            var txtUnit = FindViewById<TextView>(Resource.Id.txtsizeTextView1x);
             // Only five of the eight looked-up views are filled; Email and the remaining fields
             // are kept for later intents.
-            txt1.Text = Uname;
-            txt4.Text = Deg;
-            txt2.Text=Cardno;
-            txt6.Text = dept;
-            txt8.Text = Unit;
+            txtName.Text = Uname;
+            txtDeg.Text = Deg;
+            txtCardno.Text=Cardno;
+            txtDept.Text = dept;
+            txtUnit.Text = Unit;
         }
 
         /// <summary>
