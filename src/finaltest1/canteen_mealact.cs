@@ -24,7 +24,7 @@ namespace finaltest1
         TextView Remarkx;
         string email;
 
-        String regular;
+        String menuItem;
         int mealqty;
         BLLClass.Class1 cls = new BLLClass.Class1();
         protected override void OnCreate(Bundle savedInstanceState)
@@ -54,7 +54,7 @@ namespace finaltest1
 
             // SelectedItem comes from the menu array resource; if that array were empty this would
             // be null and throw.
-            regular= Spinner.SelectedItem.ToString();
+            menuItem= Spinner.SelectedItem.ToString();
 
             txtmeal = (TextView)FindViewById(Resource.Id.txtmealtk);
             Remarkx = (TextView)FindViewById(Resource.Id.txrmark);
@@ -64,7 +64,7 @@ namespace finaltest1
             {
                 if (cls.Getconectivity()==1)
                 {
-                    webService.CanteenMealAsync(email, regular, mealqty, Remarkx.Text);
+                    webService.CanteenMealAsync(email, menuItem, mealqty, Remarkx.Text);
                 webService.CanteenMealCompleted += new finaltest1.andservice.CanteenMealCompletedEventHandler(MealsubmitCompleted);
                 }
                
