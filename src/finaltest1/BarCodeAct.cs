@@ -47,12 +47,11 @@ namespace finaltest1
             if (result != null && !string.IsNullOrEmpty(result.Text))
              {
                 message = "Barcode: " + result.Text;
-                string txtbarcode = result.Text;
                 try
                 {
                    
                     var intent = new Intent(this, typeof(BarCodeDetailsAct));
-                    intent.PutExtra("MyData", txtbarcode);
+                    intent.PutExtra("MyData", result.Text);
                     this.StartActivity(intent);
                 }
                 catch
